@@ -62,13 +62,13 @@ public class GMG : MonoBehaviour
 			if (CarActiv == "a") {
 				audi_car_avtic ();
 			}
-			if (CarActiv == "c") {
+			if (CarActiv == "b") {
 				mercedes_car_avtic ();
 			}
-			if (CarActiv == "d") {
+			if (CarActiv == "c") {
 				volzvagen_car_avtic ();
 			}
-			if (CarActiv == "b") {
+			if (CarActiv == "d") {
 				ferari_car_avtic ();
 			}
 		}

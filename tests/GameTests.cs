@@ -109,6 +109,17 @@ public class GameTests
 	}
 
 	[Fact]
+	public void LevelShowsOnlyThePickedCar ()
+	{
+		var g = Garage ();
+		foreach (var (letter, car) in new[] { ("a", "AudiCar"), ("b", "MercCar"), ("c", "VlozvaCar"), ("d", "FerariCar") }) {
+			PlayerPrefs.SetString ("CarModel", letter);
+			Engine.Frame ();
+			Assert.Equal (car, Active (g.AudiCar, g.MercCar, g.VlozvaCar, g.FerariCar));
+		}
+	}
+
+	[Fact]
 	public void ButtonsLoadTheirScenes ()
 	{
 		var ui = Add<UImanager> ();
