@@ -62,6 +62,8 @@ public class UImanager : MonoBehaviour
 
 		gameOver = false;
 		score = 0;
+		// A scene left while paused starts with time running again.
+		Time.timeScale = 1;
 		// Scoring starts after 1 s and adds a point every 0.4 s, so 10 s of driving gives 23
 		// points. With timeScale at 0, no points are added.
 		InvokeRepeating ("scoreUpdate", 1.0f, 0.4f);

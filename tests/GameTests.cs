@@ -176,6 +176,12 @@ public class GameTests
 		Time.timeScale = 0.5f;
 		ui.pause ();
 		Assert.Equal ((0.5f, true, "pause"), State ());
+		Time.timeScale = 1;
+		ui.pause ();
+		ui.menu ();
+		ui = Ui ();
+		Engine.Frame ();
+		Assert.Equal ((1f, true, "pause"), State ());
 	}
 
 	[Fact]
