@@ -32,7 +32,7 @@ public class GMG : MonoBehaviour
 				mercedesactiv ();
 			}
 			if (CarActiv == "c") {
-				volvagenctiv ();
+				volvagenactiv ();
 			}
 			if (CarActiv == "d") {
 				ferariactiv ();
@@ -60,16 +60,16 @@ public class GMG : MonoBehaviour
 		}
 		if (AudiCar != null) {
 			if (CarActiv == "a") {
-				audi_car_avtic ();
+				audi_car_activ ();
 			}
 			if (CarActiv == "b") {
-				mercedes_car_avtic ();
+				mercedes_car_activ ();
 			}
 			if (CarActiv == "c") {
-				volzvagen_car_avtic ();
+				volvagen_car_activ ();
 			}
 			if (CarActiv == "d") {
-				ferari_car_avtic ();
+				ferari_car_activ ();
 			}
 		}
 
@@ -87,7 +87,7 @@ public class GMG : MonoBehaviour
 			mercedesactiv ();
 		}
 		if ((model=="volvagen")&&(HSP>=200)) {
-			volvagenctiv ();
+			volvagenactiv ();
 		}
 		if ((model=="ferari")&&(HSP>=600)) {
 			ferariactiv ();
@@ -115,7 +115,7 @@ public class GMG : MonoBehaviour
 		PlayerPrefs.SetString ("CarModel", "b");
 	}
 
-	void volvagenctiv()
+	void volvagenactiv()
 	{
 		AudiActiv.SetActive (false);
 		MercActiv.SetActive (false);
@@ -133,7 +133,7 @@ public class GMG : MonoBehaviour
 		PlayerPrefs.SetString ("CarModel", "d");
 	}
 
-	void audi_car_avtic()
+	void audi_car_activ()
 	{
 		AudiCar.SetActive (true);
 		MercCar.SetActive (false);
@@ -141,7 +141,7 @@ public class GMG : MonoBehaviour
 		FerariCar.SetActive (false);
 	}
 
-	void mercedes_car_avtic()
+	void mercedes_car_activ()
 	{
 		AudiCar.SetActive (false);
 		MercCar.SetActive (true);
@@ -149,7 +149,7 @@ public class GMG : MonoBehaviour
 		FerariCar.SetActive (false);
 	}
 
-	void volzvagen_car_avtic()
+	void volvagen_car_activ()
 	{
 		AudiCar.SetActive (false);
 		MercCar.SetActive (false);
@@ -157,7 +157,7 @@ public class GMG : MonoBehaviour
 		FerariCar.SetActive (false);
 	}
 
-	void ferari_car_avtic()
+	void ferari_car_activ()
 	{
 		AudiCar.SetActive (false);
 		MercCar.SetActive (false);
